@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// Talks to the site that ../start serves as a browser does: signs in, opens a page and sends its callbacks.
+public class Browser
+{
+    readonly HttpClient Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri("http://127.0.0.1:8080/") };
+    readonly string Page;
+    public readonly string Html;
+
+    public Browser(string page, string userid = "7", string profile = "M")
+    {
+        Page = page;
+        Html = Client.GetStringAsync(userid == null ? page : "SignIn.axd?userid=" + userid + "&EntryProfileType=" + profile + "&ReturnUrl=/" + page).Result;
+    }
+
+    // Posts the page's view state, the given form fields and the callback; returns what the callback answers.
+    public string Callback(string target, string parameter, params (string, string)[] fields)
+    {
+        var form = new Dictionary<string, string> { ["__VIEWSTATE"] = Regex.Match(Html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value, ["__CALLBACKID"] = target, ["__CALLBACKPARAM"] = parameter };
+        foreach (var (name, value) in fields) form[name] = value;
+        string answer = Client.PostAsync(Page, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+        Assert.StartsWith("0|", answer);
+        return answer.Substring(2);
+    }
+
+    // The answer of a DevExpress control's callback: its JSProperties (p) and its new rendering (h).
+    public JsonNode Control(string target, string parameter, params (string, string)[] fields)
+    {
+        return JsonNode.Parse(Callback(target, parameter, fields));
+    }
+}
