@@ -19,14 +19,16 @@ public class Browser
         Html = Client.GetStringAsync(userid == null ? page : "SignIn.axd?userid=" + userid + "&EntryProfileType=" + profile + "&ReturnUrl=/" + page).Result;
     }
 
-    // Posts the page's view state, the given form fields and the callback; returns what the callback answers.
+    // Posts the page's view state and event validation, the given form fields and the callback; returns what the callback answers,
+    // less the event validation that may come before it.
     public string Callback(string target, string parameter, params (string, string)[] fields)
     {
-        var form = new Dictionary<string, string> { ["__VIEWSTATE"] = Regex.Match(Html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value, ["__CALLBACKID"] = target, ["__CALLBACKPARAM"] = parameter };
+        var form = new Dictionary<string, string> { ["__CALLBACKID"] = target, ["__CALLBACKPARAM"] = parameter };
+        foreach (Match field in Regex.Matches(Html, "id=\"(__VIEWSTATE|__EVENTVALIDATION)\" value=\"([^\"]*)\"")) form[field.Groups[1].Value] = field.Groups[2].Value;
         foreach (var (name, value) in fields) form[name] = value;
         string answer = Client.PostAsync(Page, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
-        Assert.StartsWith("0|", answer);
-        return answer.Substring(2);
+        int bar = answer.IndexOf('|');
+        return answer.Substring(bar + 1 + int.Parse(answer.Substring(0, bar)));
     }
 
     // The answer of a DevExpress control's callback: its JSProperties (p) and its new rendering (h).

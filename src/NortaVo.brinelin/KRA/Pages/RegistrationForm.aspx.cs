@@ -19,6 +19,75 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
     AspxHelper oAspxHelper = new AspxHelper();
     GenericMethod oGenericMethod = new GenericMethod();
     GenericXML oGenericXML = new GenericXML();
+    string _UserID
+    {
+        get { return Convert.ToString(Session["userid"]); }
+    }
+    // M Biz team, C agent, F and P final entry
+    string _EntryProfileType
+    {
+        get { return Convert.ToString(Session["EntryProfileType"]); }
+    }
+    string CompanyID
+    {
+        get { return Convert.ToString(ComboCompany.Value); }
+    }
+    string AppliNo
+    {
+        get { return TxtAppliNo.Text; }
+    }
+    string ClntType
+    {
+        get { return RdoClntType.SelectedValue; }
+    }
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        string cbReference = Page.ClientScript.GetCallbackEventReference(this, "arg", "ReceiveServerData", "context");
+        Page.ClientScript.RegisterClientScriptBlock(GetType(), "CallServer", "function CallServer(arg, context) { " + cbReference + "; }", true);
+        if (!IsPostBack)
+        {
+            BindComboPageLoad("tbl_master_company", "cmp_internalid,cmp_Name", null, ComboCompany, "cmp_Name", "cmp_internalid", 0, "Yes");
+        }
+    }
+    // The client type, from CallServer: binds the account holder types and sends them back rendered.
+    public void RaiseCallbackEvent(string eventArgument)
+    {
+        FillHolderType(eventArgument);
+    }
+    public string GetCallbackResult()
+    {
+        StringWriter sw = new StringWriter();
+        cmbAccHolderType.RenderControl(new HtmlTextWriter(sw));
+        return sw.ToString();
+    }
+    DataSet ForKRADocId(string CompID, string ApplicationNo)
+    {
+        DataSet ds = new DataSet();
+        ds.Tables.Add(oGenericMethod.GetDataTable("select case when exists(select 1 from Trans_KRARegistration where KRAReg_CompanyID='" + CompID.Replace("'", "''") + "' and KRAReg_ApplicationNo='" + ApplicationNo.Replace("'", "''") + "') then 'Exist' else 'NotExist' end"));
+        return ds;
+    }
+    protected void BindComboPageLoad(string TableName, string FieldName, string WhereClause, DevExpress.Web.ASPxEditors.ASPxComboBox Combo, string TextField, string ValueField, int? SelectedIndex, string AddSelect)
+    {
+        DataTable dt = oDBEngine.GetDataTable(TableName, FieldName, WhereClause);
+        oAspxHelper.Bind_Combo(Combo, dt, TextField, ValueField, SelectedIndex);
+        if (AddSelect == "Yes")
+        {
+            Combo.Items.Insert(0, new DevExpress.Web.ASPxEditors.ListEditItem("Select", "0"));
+        }
+    }
+    protected void BindShowBranchHierarchy()
+    {
+        BindComboPageLoad("tbl_master_branch", "branch_id,branch_description", "branch_companyID='" + CompanyID.Replace("'", "''") + "'", cmbBranch, "branch_description", "branch_id", 0, "Yes");
+    }
+    protected void BindGroupType()
+    {
+        BindComboPageLoad("tbl_master_groupMaster", "DISTINCT gpm_Type", null, ddlgrouptype, "gpm_Type", "gpm_Type", 0, "Yes");
+    }
+    protected void BindShowIPVName(string UCIC, TextBox txtName)
+    {
+        DataTable dt = oDBEngine.GetDataTable("tbl_master_contact", "cnt_firstName+' '+cnt_lastName", "cnt_UCC='" + UCIC.Replace("'", "''") + "'");
+        txtName.Text = dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
+    }
     private void FillHolderType(string FlagId)
     {
         if (!string.IsNullOrEmpty(FlagId))
@@ -302,7 +371,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                     #region Mandatory 3 Checking
                     for (int i = 0; i < dsKRA.Tables[0].Rows.Count; i++)
                     {
-                        DataTable dt = oDBEngine.GetDataTable("tbl_master_documentType", "dty_mandatory", "dty_id=" + dsKRA.Tables[0].Rows[i]["doc_documentTypeId"] + "and dty_applicableFor = 'Customer/Client'");
+                        DataTable dt = oDBEngine.GetDataTable("tbl_master_documentType", "dty_mandatory", "dty_id=" + dsKRA.Tables[0].Rows[i]["doc_documentTypeId"] + " and dty_applicableFor = 'Customer/Client'");
                         if (dt.Rows.Count > 0 && dt.Rows[0][0].ToString() == "1")
                         {
                             Count++;
