@@ -28,10 +28,9 @@ namespace DevExpress.Web.ASPxClasses
     // the JSProperties and, where the control was re-bound, its new rendering.
     public static class ClientControl
     {
-        // Started from a timeout: Mono answers a callback that starts another one while it is still pending.
+        // PerformCallback starts from a timeout: Mono's script runs a finished callback's handler again when that handler starts another callback.
         const string Script = @"function DxControl(id,uid,end){this.id=id;this.uid=uid;this.EndCallback=end;}
 DxControl.prototype.GetElement=function(){return document.getElementById(this.id);};
-DxControl.prototype.GetValue=function(){return this.GetElement().value;};
 DxControl.prototype.SetValue=function(v){this.GetElement().value=v==null?'':v;};
 DxControl.prototype.PerformCallback=function(arg){var s=this;setTimeout(function(){__theFormPostData='';__theFormPostCollection=[];WebForm_InitCallback();WebForm_DoCallback(s.uid,arg,DxEndCallback,s,null,true);},0);};
 function DxEndCallback(result,s){result=JSON.parse(result);if(result.h)s.GetElement().outerHTML=result.h;for(var k in result.p)s[k]=result.p[k];if(s.EndCallback)s.EndCallback(s,{});}";
