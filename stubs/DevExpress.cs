@@ -57,6 +57,32 @@ function DxEndCallback(result,s){result=JSON.parse(result);if(result.h)s.GetElem
             return new JavaScriptSerializer().Serialize(result);
         }
     }
+
+    // A control whose Callback event answers with its JSProperties and its new rendering: the combo box and the callback panel.
+    public class CallbackControl : WebControl, ICallbackEventHandler
+    {
+        Dictionary<string, object> properties = new Dictionary<string, object>();
+        ClientSideEvents events = new ClientSideEvents();
+
+        public CallbackControl(HtmlTextWriterTag tag) : base(tag) { }
+        public event CallbackEventHandlerBase Callback;
+        public string ClientInstanceName { get; set; }
+        public ClientSideEvents ClientSideEvents { get { return events; } }
+        public Dictionary<string, object> JSProperties { get { return properties; } }
+
+        void ICallbackEventHandler.RaiseCallbackEvent(string argument)
+        {
+            if (Callback != null) Callback(this, new CallbackEventArgsBase(argument));
+        }
+
+        string ICallbackEventHandler.GetCallbackResult() { return ClientControl.Result(this, properties, true); }
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            ClientControl.Register(this, ClientInstanceName, events, ClientID);
+        }
+    }
 }
 
 namespace DevExpress.Web.ASPxEditors
@@ -71,17 +97,11 @@ namespace DevExpress.Web.ASPxEditors
     public class ListEditItemCollection : List<ListEditItem> { }
 
     // A select whose items live in view state; its Callback re-binds it and sends it back rendered.
-    public class ASPxComboBox : WebControl, IPostBackDataHandler, ICallbackEventHandler
+    public class ASPxComboBox : CallbackControl, IPostBackDataHandler
     {
         ListEditItemCollection items = new ListEditItemCollection();
-        Dictionary<string, object> properties = new Dictionary<string, object>();
-        ClientSideEvents events = new ClientSideEvents();
 
         public ASPxComboBox() : base(HtmlTextWriterTag.Select) { SelectedIndex = -1; }
-        public event CallbackEventHandlerBase Callback;
-        public string ClientInstanceName { get; set; }
-        public ClientSideEvents ClientSideEvents { get { return events; } }
-        public Dictionary<string, object> JSProperties { get { return properties; } }
         public ListEditItemCollection Items { get { return items; } }
         public int SelectedIndex { get; set; }
         public ListEditItem SelectedItem { get { return SelectedIndex >= 0 && SelectedIndex < items.Count ? items[SelectedIndex] : null; } }
@@ -111,19 +131,6 @@ namespace DevExpress.Web.ASPxEditors
         }
 
         public void RaisePostDataChangedEvent() { }
-
-        void ICallbackEventHandler.RaiseCallbackEvent(string argument)
-        {
-            if (Callback != null) Callback(this, new CallbackEventArgsBase(argument));
-        }
-
-        string ICallbackEventHandler.GetCallbackResult() { return ClientControl.Result(this, properties, true); }
-
-        protected override void OnInit(EventArgs e)
-        {
-            base.OnInit(e);
-            ClientControl.Register(this, ClientInstanceName, events, ClientID);
-        }
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
@@ -207,28 +214,10 @@ namespace DevExpress.Web.ASPxGridView
 
 namespace DevExpress.Web.ASPxCallbackPanel
 {
-    // A panel whose Callback sends back its JSProperties and its new content.
-    public class ASPxCallbackPanel : Panel, ICallbackEventHandler
+    // A div that holds its child controls and sends them back rendered after its Callback.
+    [ParseChildren(false), PersistChildren(true)]
+    public class ASPxCallbackPanel : CallbackControl
     {
-        Dictionary<string, object> properties = new Dictionary<string, object>();
-        ClientSideEvents events = new ClientSideEvents();
-
-        public event CallbackEventHandlerBase Callback;
-        public string ClientInstanceName { get; set; }
-        public ClientSideEvents ClientSideEvents { get { return events; } }
-        public Dictionary<string, object> JSProperties { get { return properties; } }
-
-        void ICallbackEventHandler.RaiseCallbackEvent(string argument)
-        {
-            if (Callback != null) Callback(this, new CallbackEventArgsBase(argument));
-        }
-
-        string ICallbackEventHandler.GetCallbackResult() { return ClientControl.Result(this, properties, true); }
-
-        protected override void OnInit(EventArgs e)
-        {
-            base.OnInit(e);
-            ClientControl.Register(this, ClientInstanceName, events, ClientID);
-        }
+        public ASPxCallbackPanel() : base(HtmlTextWriterTag.Div) { }
     }
 }
