@@ -19,6 +19,12 @@ public class Browser
         Html = Client.GetStringAsync(userid == null ? page : "SignIn.axd?userid=" + userid + "&EntryProfileType=" + profile + "&ReturnUrl=/" + page).Result;
     }
 
+    // Ends the session, as the sign-in does when it is asked for no user.
+    public void SignOff()
+    {
+        Client.GetStringAsync("SignIn.axd").Wait();
+    }
+
     // Posts the page's view state and event validation, the given form fields and the callback; returns what the callback answers,
     // less the event validation that may come before it.
     public string Callback(string target, string parameter, params (string, string)[] fields)

@@ -18,7 +18,19 @@ public class CreateIntermediatoryTests
         Assert.Contains("<td>Brinelin Capital</td><td>DotEx International[DotEx]</td><td>INT-2002</td><td>UPL-2002</td>", html);
         Assert.Contains("Delete the setting of Brinelin Capital with DotEx International?", html);
         Assert.DoesNotContain("SignOff();", html);
-        Assert.Contains("SignOff();", new Browser(Page, null).Html);
+    }
+
+    [Fact]
+    public void WithoutASignedInUserNothingIsLoadedOrSaved()
+    {
+        var stranger = new Browser(Page, null);
+        Assert.Contains("SignOff();", stranger.Html);
+        Assert.DoesNotContain("Brinelin Capital", stranger.Html);
+        Assert.DoesNotContain("Norta Securities", (string)stranger.Control("CmbCompanyName", "")["h"]);
+        var signedOff = new Browser(Page);
+        signedOff.SignOff();
+        Assert.Null(signedOff.Control("GvCredential", "SaveProfession", Form("COR0000001", "1", "INT-1001"))["p"]["cpinsert"]);
+        Assert.DoesNotContain("INT-1001", new Browser(Page).Html);
     }
 
     [Fact]

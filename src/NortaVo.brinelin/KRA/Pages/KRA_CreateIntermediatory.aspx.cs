@@ -31,6 +31,7 @@ public partial class KRA_KRA_CreateIntermediatory : System.Web.UI.Page, System.W
         if (System.Web.HttpContext.Current.Session["userid"] == null)
         {
             this.Page.ClientScript.RegisterStartupScript(GetType(), "SighOff", "<script>SignOff();</script>");
+            return;
         }
         this.Page.ClientScript.RegisterStartupScript(GetType(), "PageLoad12", "<script>PageLoad();</script>");
         this.Page.ClientScript.RegisterStartupScript(GetType(), "heightL", "<script>height();</script>");
@@ -44,10 +45,18 @@ public partial class KRA_KRA_CreateIntermediatory : System.Web.UI.Page, System.W
     }
     protected void CmbCompanyName_Callback(object source, CallbackEventArgsBase e)
     {
+        if (Session["userid"] == null)
+        {
+            return;
+        }
         BindCompany();
     }
     protected void cmbAgency_Calback(object source, CallbackEventArgsBase e)
     {
+        if (Session["userid"] == null)
+        {
+            return;
+        }
         BindAgency();
     }
     private static string EscapeSql(object value)
@@ -56,6 +65,10 @@ public partial class KRA_KRA_CreateIntermediatory : System.Web.UI.Page, System.W
     }
     protected void GvCredential_CustomCallback(object sender, ASPxGridViewCustomCallbackEventArgs e)
     {
+        if (Session["userid"] == null)
+        {
+            return;
+        }
         int value = 0;
         int Update = 0;
         int Delete = 0;
