@@ -105,13 +105,13 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
         if (strSplitCommand == "CheckAppliNoExist")
         {
             string ApplicationNo = e.Parameter.Split('~')[1];
-            DataSet Foername = new DataSet();
+            DataSet dsForm = new DataSet();
 
 
 
             #region Check KRADocID Exist or Not
-            Foername = ForKRADocId(ComboCompany.Value.ToString(), ApplicationNo);
-            string val = Foername.Tables[0].Rows[0][0].ToString();
+            dsForm = ForKRADocId(ComboCompany.Value.ToString(), ApplicationNo);
+            string val = dsForm.Tables[0].Rows[0][0].ToString();
             if (val == "Exist")
             {
                 CbpAppliNo.JSProperties["cpAppliNoCheck"] = "Exist";
@@ -123,9 +123,9 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             {
                 if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Saved")))
                 {
-                    Foername = new DataSet();
-                    Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Saved");
-                    if (Foername.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
+                    dsForm = new DataSet();
+                    dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Saved");
+                    if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                     {
                         CbpAppliNo.JSProperties["cpAppliNoCheck"] = "UserSaved";
                     }
@@ -136,9 +136,9 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Inserting")))
                 {
-                    Foername = new DataSet();
-                    Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Inserting");
-                    if (Foername.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
+                    dsForm = new DataSet();
+                    dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Inserting");
+                    if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                     {
                         CbpAppliNo.JSProperties["cpAppliNoCheck"] = "UserInserting";
                     }
@@ -149,15 +149,15 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Saved")))
                 {
-                    Foername = new DataSet();
-                    Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Saved");
-                    CbpAppliNo.JSProperties["cpAppliNoCheck"] = Foername.Tables[0].Rows[0]["FormNo"].ToString() + '!';
+                    dsForm = new DataSet();
+                    dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Saved");
+                    CbpAppliNo.JSProperties["cpAppliNoCheck"] = dsForm.Tables[0].Rows[0]["FormNo"].ToString() + '!';
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Inserting")))
                 {
-                    Foername = new DataSet();
-                    Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Inserting");
-                    CbpAppliNo.JSProperties["cpAppliNoCheck"] = Foername.Tables[0].Rows[0]["FormNo"].ToString() + '!';
+                    dsForm = new DataSet();
+                    dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Inserting");
+                    CbpAppliNo.JSProperties["cpAppliNoCheck"] = dsForm.Tables[0].Rows[0]["FormNo"].ToString() + '!';
                 }
             }
             #endregion Check Existance for Biz Team
@@ -168,9 +168,9 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             {
                 if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Saved")))
                 {
-                    Foername = new DataSet();
-                    Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Saved");
-                    if (Foername.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
+                    dsForm = new DataSet();
+                    dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Saved");
+                    if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                     {
                         CbpAppliNo.JSProperties["cpAppliNoCheck"] = "UserSaved";
                     }
@@ -181,9 +181,9 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Inserting")))
                 {
-                    Foername = new DataSet();
-                    Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Inserting");
-                    if (Foername.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
+                    dsForm = new DataSet();
+                    dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Inserting");
+                    if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                     {
                         CbpAppliNo.JSProperties["cpAppliNoCheck"] = "UserInserting";
                     }
@@ -194,15 +194,15 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Saved")))
                 {
-                    Foername = new DataSet();
-                    Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Saved");
-                    CbpAppliNo.JSProperties["cpAppliNoCheck"] = Foername.Tables[0].Rows[0]["FormNo"].ToString() + '!';
+                    dsForm = new DataSet();
+                    dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Saved");
+                    CbpAppliNo.JSProperties["cpAppliNoCheck"] = dsForm.Tables[0].Rows[0]["FormNo"].ToString() + '!';
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Inserting")))
                 {
-                    Foername = new DataSet();
-                    Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Inserting");
-                    CbpAppliNo.JSProperties["cpAppliNoCheck"] = Foername.Tables[0].Rows[0]["FormNo"].ToString() + '!';
+                    dsForm = new DataSet();
+                    dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Inserting");
+                    CbpAppliNo.JSProperties["cpAppliNoCheck"] = dsForm.Tables[0].Rows[0]["FormNo"].ToString() + '!';
                 }
             }
             #endregion Check Existance for Agent
@@ -225,9 +225,9 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 {
                     if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_F_Saved")))
                     {
-                        Foername = new DataSet();
-                        Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_F_Saved");
-                        if (Foername.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
+                        dsForm = new DataSet();
+                        dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_F_Saved");
+                        if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                         {
                             CbpAppliNo.JSProperties["cpAppliNoCheck"] = "UserSaved";
                         }
@@ -238,9 +238,9 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                     }
                     else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_F_Inserting")))
                     {
-                        Foername = new DataSet();
-                        Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_F_Inserting");
-                        if (Foername.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
+                        dsForm = new DataSet();
+                        dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_F_Inserting");
+                        if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                         {
                             CbpAppliNo.JSProperties["cpAppliNoCheck"] = "UserInserting";
                         }
@@ -251,9 +251,9 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                     }
                     else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_P_Saved")))
                     {
-                        Foername = new DataSet();
-                        Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_P_Saved");
-                        if (Foername.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
+                        dsForm = new DataSet();
+                        dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_P_Saved");
+                        if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                         {
                             CbpAppliNo.JSProperties["cpAppliNoCheck"] = "UserSaved";
                         }
@@ -264,9 +264,9 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                     }
                     else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_P_Inserting")))
                     {
-                        Foername = new DataSet();
-                        Foername = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_P_Inserting");
-                        if (Foername.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
+                        dsForm = new DataSet();
+                        dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_P_Inserting");
+                        if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                         {
                             CbpAppliNo.JSProperties["cpAppliNoCheck"] = "UserInserting";
                         }
