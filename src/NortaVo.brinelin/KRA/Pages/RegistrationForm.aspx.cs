@@ -105,7 +105,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
         if (strSplitCommand == "CheckAppliNoExist")
         {
             string ApplicationNo = e.Parameter.Split('~')[1];
-            DataSet dsForm = new DataSet();
+            DataSet dsForm;
 
 
 
@@ -123,7 +123,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             {
                 if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Saved")))
                 {
-                    dsForm = new DataSet();
                     dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Saved");
                     if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                     {
@@ -136,7 +135,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Inserting")))
                 {
-                    dsForm = new DataSet();
                     dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Inserting");
                     if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                     {
@@ -149,13 +147,11 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Saved")))
                 {
-                    dsForm = new DataSet();
                     dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Saved");
                     CbpAppliNo.JSProperties["cpAppliNoCheck"] = dsForm.Tables[0].Rows[0]["FormNo"].ToString() + '!';
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Inserting")))
                 {
-                    dsForm = new DataSet();
                     dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Inserting");
                     CbpAppliNo.JSProperties["cpAppliNoCheck"] = dsForm.Tables[0].Rows[0]["FormNo"].ToString() + '!';
                 }
@@ -168,7 +164,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             {
                 if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Saved")))
                 {
-                    dsForm = new DataSet();
                     dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Saved");
                     if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                     {
@@ -181,7 +176,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Inserting")))
                 {
-                    dsForm = new DataSet();
                     dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_C_Inserting");
                     if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                     {
@@ -194,13 +188,11 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Saved")))
                 {
-                    dsForm = new DataSet();
                     dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Saved");
                     CbpAppliNo.JSProperties["cpAppliNoCheck"] = dsForm.Tables[0].Rows[0]["FormNo"].ToString() + '!';
                 }
                 else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Inserting")))
                 {
-                    dsForm = new DataSet();
                     dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_M_Inserting");
                     CbpAppliNo.JSProperties["cpAppliNoCheck"] = dsForm.Tables[0].Rows[0]["FormNo"].ToString() + '!';
                 }
@@ -225,7 +217,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 {
                     if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_F_Saved")))
                     {
-                        dsForm = new DataSet();
                         dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_F_Saved");
                         if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                         {
@@ -238,7 +229,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                     }
                     else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_F_Inserting")))
                     {
-                        dsForm = new DataSet();
                         dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_F_Inserting");
                         if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                         {
@@ -251,7 +241,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                     }
                     else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_P_Saved")))
                     {
-                        dsForm = new DataSet();
                         dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_P_Saved");
                         if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                         {
@@ -264,7 +253,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                     }
                     else if (File.Exists(Server.MapPath("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_P_Inserting")))
                     {
-                        dsForm = new DataSet();
                         dsForm = oGenericXML.ReadXml("../KRA/KRADoc/KRA_" + ApplicationNo + "_" + CompanyID + "_P_Inserting");
                         if (dsForm.Tables[0].Rows[0]["CreatedBy"].ToString() == _UserID)
                         {
@@ -329,8 +317,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             }
             if (File.Exists(Server.MapPath(FileName)))
             {
-                DataSet dsKRA = new DataSet();
-                dsKRA = oGenericXML.ReadXml(FileName);
+                DataSet dsKRA = oGenericXML.ReadXml(FileName);
                 for (int i = 0; i < dsKRA.Tables[0].Rows.Count; i++)
                 {
                     if (dsKRA.Tables[0].Rows[i]["ApplicableFor"].ToString() == "Customer/Client")
