@@ -171,13 +171,13 @@ public partial class KRA_KRA_CreateIntermediatory : System.Web.UI.Page, System.W
     {
         int rtnValue = 0;
         cmbAgency.Items.Clear();
-        DataTable dtCompNames = oDBEngine.GetDataTable("Master_KycRA", "DISTINCT KycRA_ID as ID,KycRA_Name+'['+KycRA_ShortName+']' as Name", null);
-        if (dtCompNames.Rows.Count > 0)
+        DataTable dtAgencyNames = oDBEngine.GetDataTable("Master_KycRA", "DISTINCT KycRA_ID as ID,KycRA_Name+'['+KycRA_ShortName+']' as Name", null);
+        if (dtAgencyNames.Rows.Count > 0)
         {
             oAspxHelper = new AspxHelper();
-            oAspxHelper.Bind_Combo(cmbAgency, dtCompNames, "Name", "ID", 0);
+            oAspxHelper.Bind_Combo(cmbAgency, dtAgencyNames, "Name", "ID", 0);
             cmbAgency.Items.Insert(0, new DevExpress.Web.ASPxEditors.ListEditItem("Select Agency Name", "0"));
-            dtCompNames.Dispose();
+            dtAgencyNames.Dispose();
             rtnValue = 1;
         }
         return rtnValue;
@@ -185,14 +185,12 @@ public partial class KRA_KRA_CreateIntermediatory : System.Web.UI.Page, System.W
     protected void BindGrid()
     {
         oGenericMethod = new GenericMethod();
-        DataTable dtCompName = new DataTable();
         string CompanyCode = Convert.ToString(CmbCompanyName.SelectedItem.Value);
-        dtCompName = oGenericMethod.GetDataTable("SELECT KRA_ID,KRA_CompanyID,KRA_Agency,KRA_IntermediaryID,KRA_UploadUserId FROM Config_KRA");
+        DataTable dtConfigKRA = oGenericMethod.GetDataTable("SELECT KRA_ID,KRA_CompanyID,KRA_Agency,KRA_IntermediaryID,KRA_UploadUserId FROM Config_KRA");
 
-        AspxHelper oAspxHelper = new AspxHelper();
-        if (dtCompName.Rows.Count > 0)
+        if (dtConfigKRA.Rows.Count > 0)
         {
-            GvCredential.DataSource = dtCompName;
+            GvCredential.DataSource = dtConfigKRA;
             GvCredential.DataBind();
         }
     }
@@ -200,10 +198,10 @@ public partial class KRA_KRA_CreateIntermediatory : System.Web.UI.Page, System.W
     {
         string Result = "";
         oGenericMethod = new GenericMethod();
-        DataTable dtStaffName = oGenericMethod.GetDataTable("select cmp_name From tbl_master_company where cmp_internalid='" + EscapeSql(cmpID) + "'");
-        if (dtStaffName != null && dtStaffName.Rows.Count > 0)
+        DataTable dtCompanyName = oGenericMethod.GetDataTable("select cmp_name From tbl_master_company where cmp_internalid='" + EscapeSql(cmpID) + "'");
+        if (dtCompanyName != null && dtCompanyName.Rows.Count > 0)
         {
-            Result = dtStaffName.Rows[0][0].ToString();
+            Result = dtCompanyName.Rows[0][0].ToString();
         }
         return Result;
     }
@@ -211,10 +209,10 @@ public partial class KRA_KRA_CreateIntermediatory : System.Web.UI.Page, System.W
     {
         string Result = "";
         oGenericMethod = new GenericMethod();
-        DataTable dtStaffName = oGenericMethod.GetDataTable("select KycRA_Name From Master_KycRA where KycRA_ID='" + EscapeSql(agencyID) + "'");
-        if (dtStaffName != null && dtStaffName.Rows.Count > 0)
+        DataTable dtAgencyName = oGenericMethod.GetDataTable("select KycRA_Name From Master_KycRA where KycRA_ID='" + EscapeSql(agencyID) + "'");
+        if (dtAgencyName != null && dtAgencyName.Rows.Count > 0)
         {
-            Result = dtStaffName.Rows[0][0].ToString();
+            Result = dtAgencyName.Rows[0][0].ToString();
         }
         return Result;
     }
@@ -222,10 +220,10 @@ public partial class KRA_KRA_CreateIntermediatory : System.Web.UI.Page, System.W
     {
         string Result = "";
         oGenericMethod = new GenericMethod();
-        DataTable dtStaffName = oGenericMethod.GetDataTable("select KycRA_Name+'['+KycRA_ShortName+']' as Name From Master_KycRA where KycRA_ID='" + EscapeSql(agencyID) + "'");
-        if (dtStaffName != null && dtStaffName.Rows.Count > 0)
+        DataTable dtAgencyName = oGenericMethod.GetDataTable("select KycRA_Name+'['+KycRA_ShortName+']' as Name From Master_KycRA where KycRA_ID='" + EscapeSql(agencyID) + "'");
+        if (dtAgencyName != null && dtAgencyName.Rows.Count > 0)
         {
-            Result = dtStaffName.Rows[0][0].ToString();
+            Result = dtAgencyName.Rows[0][0].ToString();
         }
         return Result;
     }
